@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class SelectionScreenPanel : BasePanel {
+
+	public GameObject selectionGrid;
+
+	public void OnCharacterSelection(string characterName)
+	{
+		EmitSlectionParticle.Instance.EmitTheParticles();
+
+		// Throws FormatException if the passed name is not an integer, so the selection buttons
+		// must pass numeric strings.
+		int chacterNumberToUse = int.Parse(characterName);
+		Singleton<GameManager>.Instance.characterSelectedNumebr = chacterNumberToUse;
+
+		// Delay lets the selection particles play before the panel changes.
+		Invoke("SwitchPanel", 1.5f);
+	}
+
+	public void SwitchPanel()
+	{
+		//Navigate
+		GameNavigationController.Instance.PushPanel(GameNavigationController.GameState.StoryBoard);
+	}
+
+	public void ActiveCenterOnChild()
+	{
+		selectionGrid.GetComponent<UICenterOnChild>().enabled = true;
+	}
+}
