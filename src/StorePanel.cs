@@ -14,9 +14,8 @@ public class StorePanel : BasePanel {
 
 	void Awake()
 	{
-		// Created empty here; the Start loop and the category handlers index it, so it must hold
-		// at least three entries matching watchVideoButtons for them to work.
-		categoriesList = new List<BaseItem>();
+		// One entry per watchVideoButtons entry, in the same order: hand CPR, injection, violin.
+		categoriesList = new List<BaseItem> { GameManager.Instance.handPushDictionary["1"], GameManager.Instance.injectionDictionary["4"], GameManager.Instance.voilinDictionary["0"] };
 	}
 
 	void Start () {
@@ -49,7 +48,7 @@ public class StorePanel : BasePanel {
 		if(!categoriesList[0].isLocked) 
 			return;
 
-		Singleton<InAppPurchases>.Instance.itemToUnlockText = "Veggies Category";
+		Singleton<InAppPurchases>.Instance.itemToUnlockText = "Hand CPR";
 		Singleton<InAppPurchases>.Instance.itemToUnlockTexture = itemsTextures[0];
 
 		// Set before the ad so the rewarded video knows which category to unlock.
@@ -67,7 +66,7 @@ public class StorePanel : BasePanel {
 		if(!categoriesList[1].isLocked) 
 			return;
 
-		Singleton<InAppPurchases>.Instance.itemToUnlockText = "Eggs Category";
+		Singleton<InAppPurchases>.Instance.itemToUnlockText = "Injection";
 		Singleton<InAppPurchases>.Instance.itemToUnlockTexture = itemsTextures[1];
 		
 
@@ -85,7 +84,7 @@ public class StorePanel : BasePanel {
 		if(!categoriesList[2].isLocked) 
 			return;
 
-		Singleton<InAppPurchases>.Instance.itemToUnlockText = "Bacons Category";
+		Singleton<InAppPurchases>.Instance.itemToUnlockText = "Voilin";
 		Singleton<InAppPurchases>.Instance.itemToUnlockTexture = itemsTextures[2];
 
 		Singleton<InAppPurchases>.Instance.itemToUnlock = categoriesList[2];
@@ -111,5 +110,7 @@ public class StorePanel : BasePanel {
 
 	public void OnRestoreButtonClicked()
 	{	
+		Singleton<SoundManager>.Instance.PlayButtonClickSound();
+		Singleton<InAppPurchases>.Instance.restorePurchases();
 	}
 }

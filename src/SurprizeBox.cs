@@ -15,12 +15,11 @@ public class SurprizeBox : MonoBehaviour {
 	List<BaseItem> itemsToUnlock;
 
 	/// <summary>
-	/// The list is created empty, so the count is zero, index stays 0 and the box hides and returns
-	/// here.
+	/// Finds the first locked item; with none left the box hides and returns here.
 	/// </summary>
 	void Start () {
 
-		itemsToUnlock = new List<BaseItem>();
+		itemsToUnlock = new List<BaseItem> { GameManager.Instance.handPushDictionary["1"], GameManager.Instance.injectionDictionary["4"], GameManager.Instance.voilinDictionary["0"] };
 
 		itemsToUnlockCount = itemsToUnlock.Count;
 

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BasePanel : MonoBehaviour {
+
+	// A popup opens over the panel below and keeps it alive.
+	public bool isPopup;
+}
