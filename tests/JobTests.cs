@@ -316,26 +316,26 @@ public class JobTests
 		p.Run("wait 24.4");
 		Assert.False(Shown("SurprizeBox"));
 		Assert.Contains("particles EmitShineParticles", p.Run("wait 0.7"));
-		p.Run("tap SurprizeBox.OnSurprizeBoxClicked|tap OnCancelButtonClicked");
-		Assert.Equal("MainMenu", p.Top);
+		// A cancel, or no video, clears the box's claim: another video's reward leaves the box be.
+		p.Run("tap SurprizeBox.OnSurprizeBoxClicked|tap OnCancelButtonClicked|tap GameNavigationController.PushPanel Store|tap OnCategoryTwoClicked|wait 6.2");
+		Assert.True(Shown("SurprizeBox"));
+		p.Run("novideo|tap SurprizeBox.OnSurprizeBoxClicked|tap OnWatchVideoButtonClicked|tap OnOKButtonClicked");
+		ChartboostSDK.Chartboost.videoAvailable = true;
+		p.Run("tap GameNavigationController.PushPanel Store|tap OnCategoryThreeClicked|wait 6.2");
+		Assert.True(Shown("SurprizeBox"));
 		p.Run("tap SurprizeBox.OnSurprizeBoxClicked");
 		Assert.Equal("Hand CPR", Get<UILabel>("Name").text);
 		p.Run("tap OnWatchVideoButtonClicked|wait 0.1");
 		Assert.False(Shown("SurprizeBox"));
-		Assert.False(GameManager.Instance.handPushDictionary["1"].isLocked);
+		new Play(p.prefs).Run("wait 30");
+		Assert.False(Shown("SurprizeBox"));
 
+		p = new Play();
 		AdvertisementManager.Instance.firstSessionPlayed = true;
-		p = new Play(p.prefs);
-		p.Run("wait 10|tap SurprizeBox.OnSurprizeBoxClicked");
-		Assert.Equal("Injection", Get<UILabel>("Name").text);
-		p.Run("tap OnCancelButtonClicked|wait 21.1");
+		new Play(p.prefs).Run("wait 9.9");
 		Assert.False(Shown("SurprizeBox"));
-
-		GameManager.Instance.injectionDictionary["4"].isLocked = false;
-		GameManager.Instance.voilinDictionary["0"].isLocked = false;
-		p = new Play(p.prefs);
-		p.Run("wait 30");
-		Assert.False(Shown("SurprizeBox"));
+		Commands.Run("wait 0.2");
+		Assert.True(Shown("SurprizeBox"));
 	}
 
 	[Fact]
