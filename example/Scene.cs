@@ -198,9 +198,7 @@ public static class Scene
 		GameObject[] fades = new GameObject[4];
 		string[] fadeNames = { "Grid3", "BandageWithAntiSeptic", "Bandage1", "Bandage2" };
 		for (int i = 0; i < 4; i++)
-			fades[i] = Go(r, fadeNames[i]);
-		foreach (GameObject fade in fades)
-			fade.AddComponent<TweenAlpha>();
+			fades[i] = WithTweens<TweenAlpha>(Go(r, fadeNames[i]), 1);
 
 		// The rescue chain: towel, oxygen mask, hands, vitals, injection, antiseptic, bandage.
 		ApplyForHeadTowel towel = Tool<ApplyForHeadTowel>(rescue, 0, rescue.grid1, "Towel", -300f, "OxygenMask");
