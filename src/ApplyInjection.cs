@@ -83,6 +83,7 @@ public class ApplyInjection : MonoBehaviour {
 	public void OnPressInjectionBack()
 	{
 		gesture2.SetActive(false);
+		injectionBack.gameObject.GetComponent<BoxCollider>().enabled = false;
 		injectionBack.gameObject.GetComponent<TweenPosition>().PlayForward();
 		fluid.gameObject.GetComponent<TweenScale>().PlayForward();
 		// The 1.1 s wait lets the plunger and fluid tweens play before the syringe goes back to

@@ -26,10 +26,10 @@ public class GameManager : Singleton<GameManager> {
 	}
 
 	void Awake () {
-		// Any extra GameManager with this tag destroys itself. Destroy takes effect at the end of
-		// the frame, so the rest of Awake still runs on the duplicate.
+		// Any extra GameManager with this tag destroys itself and leaves the live one as it is.
 		if (GameObject.FindGameObjectsWithTag ("GameManager").Length > 1) {
 			Destroy (gameObject);
+			return;
 		} else {
 			DontDestroyOnLoad(this.gameObject);
 		}

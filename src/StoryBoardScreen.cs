@@ -76,9 +76,11 @@ public class StoryBoardScreen : BasePanel {
 	{
 		Singleton<SoundManager>.Instance.PlayButton1ClickSound();
 		help.SetActive(false);
-		// Tapping help also schedules SendCameraBack, so with ActiveHelp's own call the camera can
-		// be sent back twice.
-		Invoke ("SendCameraBack", 2f);
+		// A tap before the camera goes back puts ActiveHelp's SendCameraBack off to 2 s after the tap.
+		if (IsInvoking("SendCameraBack")) {
+			CancelInvoke("SendCameraBack");
+			Invoke ("SendCameraBack", 2f);
+		}
 	}
 
 	void SendCameraBack()

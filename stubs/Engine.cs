@@ -217,6 +217,8 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) => invokes.Add(new Pending { method = methodName, due = Host.now + time, rate = -1f });
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => invokes.Add(new Pending { method = methodName, due = Host.now + time, rate = repeatRate });
 		public void CancelInvoke() => invokes.Clear();
+		public void CancelInvoke(string methodName) => invokes.RemoveAll(p => p.method == methodName);
+		public bool IsInvoking(string methodName) => invokes.Exists(p => p.method == methodName);
 
 		internal void RunInvokes()
 		{

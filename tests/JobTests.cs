@@ -97,6 +97,12 @@ public class JobTests
 		Assert.All(Commands.Find("Camera").GetComponents<UITweener>(), t => Assert.Equal(0f, t.tweenFactor));
 		p.Run("tap NextButtonClick");
 		Assert.Equal("RescueScreen", p.Top);
+
+		// A tap on help after the camera went back starts no second zoom.
+		p = new Play();
+		p.Run(ToStoryBoard + "|wait 9|tap OnTapHelp|wait 6");
+		Assert.True(Shown("Next"));
+		Assert.All(Commands.Find("Camera").GetComponents<UITweener>(), t => Assert.Equal(0f, t.tweenFactor));
 	}
 
 	[Fact]
