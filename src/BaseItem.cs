@@ -34,12 +34,9 @@ public class BaseItem
         }
         set 
         {
-            bool temp = (PlayerPrefs.GetString(id + "_" + itemName, "True")).CompareTo("True") == 0;
-                
-
             // Setting true only rewrites a key that is already locked. Once an item is stored as
             // unlocked, this setter never locks it again.
-            if (value && temp)
+            if (value && isLocked)
             {
                 PlayerPrefs.SetString(id + "_" + itemName, "True");
             }

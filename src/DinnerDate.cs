@@ -34,18 +34,13 @@ public class DinnerDate : BasePanel
 
 	public void InitializeVoilinArray()
 	{
-		int counter = 0;
-
-		// Any unlocked entry hides the lock overlay (child 1) on the single violin button. counter
-		// is never used as an index.
+		// Any unlocked entry hides the lock overlay (child 1) on the single violin button.
 		foreach (string itemKey in GameManager.Instance.voilinDictionary.Keys)
 		{
 			if(!GameManager.Instance.voilinDictionary[itemKey].isLocked)
 			{
 				voilinButton.transform.GetChild(1).gameObject.SetActive(false);
 			}
-
-			counter++;
 		}
 	}
 

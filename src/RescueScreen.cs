@@ -47,8 +47,6 @@ public class RescueScreen : BasePanel {
 
 	public void InitializeHandCPRArray()
 	{
-		int bCount = 0;
-
 		// Any one unlocked entry is enough to hide the lock and set the flag; the loop never sets
 		// the flag back to false.
 		foreach (string key in Singleton<GameManager>.Instance.handPushDictionary.Keys)
@@ -63,15 +61,11 @@ public class RescueScreen : BasePanel {
 				//This bool is inverted. But this bool is emitting shine particle when true.
 				Singleton<GameManager>.Instance.ishandCPRLocked = true;
 			}
-			
-			bCount++;
 		}
 	}
 	
 	public void InitializeInjectionArray()
 	{
-		int bCount = 0;
-		
 		foreach (string key in Singleton<GameManager>.Instance.injectionDictionary.Keys)
 		{
 			if (!Singleton<GameManager>.Instance.injectionDictionary[key].isLocked)
@@ -84,8 +78,6 @@ public class RescueScreen : BasePanel {
 				//This bool is inverted. But this bool is emitting shine particle when true.
 				Singleton<GameManager>.Instance.isInjectionLocked = true;
 			}
-			
-			bCount++;
 		}
 	}
 

@@ -10,8 +10,7 @@ public class SelectionScreenPanel : BasePanel {
 
 		// Throws FormatException if the passed name is not an integer, so the selection buttons
 		// must pass numeric strings.
-		int chacterNumberToUse = int.Parse(characterName);
-		Singleton<GameManager>.Instance.characterSelectedNumebr = chacterNumberToUse;
+		Singleton<GameManager>.Instance.characterSelectedNumebr = int.Parse(characterName);
 
 		// Delay lets the selection particles play before the panel changes.
 		Invoke("SwitchPanel", 1.5f);
