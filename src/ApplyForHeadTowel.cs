@@ -62,10 +62,10 @@ public class ApplyForHeadTowel : MonoBehaviour {
 			// still running.
 			EmitShineParticles.Instance.EmitTheParticles();
 			SendMessageUpwards("EnableNextItem",nextItem);
-			Invoke("FadeWoundALpha",1f);
+			Invoke("FadeWoundAlpha",1f);
 		}
 	}
-	void FadeWoundALpha()
+	void FadeWoundAlpha()
 	{
 		// Alpha is set directly with no tween, so the wound drops to half opacity in one step.
 		wound.alpha = 0.5f;

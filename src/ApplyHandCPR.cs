@@ -65,7 +65,7 @@ public class ApplyHandCPR : MonoBehaviour {
 			// Adds 0.00651 every 0.02 s until a CancelInvoke stops it. That is about 1.1 s,
 			// roughly 55 ticks or about 0.36, on pushes one and two, and 1 s (about 0.33) on the
 			// last push.
-			InvokeRepeating("FillProgressBar1",0.001f,0.02f);
+			InvokeRepeating("FillProgressBar",0.001f,0.02f);
 		}
 
 		
@@ -137,7 +137,7 @@ public class ApplyHandCPR : MonoBehaviour {
 		transform.parent.gameObject.GetComponent<BoxCollider>().enabled = true;
 		placed = true;
 	}
-	void FillProgressBar1()
+	void FillProgressBar()
 	{
 		progressBar.gameObject.GetComponent<UIProgressBar>().value += (0.00651f);
 	}

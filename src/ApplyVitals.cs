@@ -65,10 +65,10 @@ public class ApplyVitals : MonoBehaviour {
 			}
 			Singleton<SoundManager>.Instance.PlayStethoScopeSound();
 			// Adds 0.005 every 0.02 s, so the bar passes 0.999 after about 200 ticks, roughly 4 s.
-			InvokeRepeating("FillProgressBar1",0.001f,0.02f);
+			InvokeRepeating("FillProgressBar",0.001f,0.02f);
 		}
 	}
-	void FillProgressBar1()
+	void FillProgressBar()
 	{
 		progressBar.gameObject.GetComponent<UIProgressBar>().value += 0.005f;
 

@@ -114,7 +114,7 @@ public class CallingPanel : BasePanel
 
             // On the last step the next button and the particles appear 1 s after the final
             // message.
-            Invoke("EmitPArticles", 1f);
+            Invoke("EmitParticles", 1f);
 
 			SoundManager.Instance.PlayMessageSentSound();
 		}
@@ -124,7 +124,7 @@ public class CallingPanel : BasePanel
 
 
 
-    private void EmitPArticles()
+    private void EmitParticles()
     {
         nextbutton.SetActive(true);
         EmitShineParticles.Instance.EmitTheParticles();

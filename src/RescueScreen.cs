@@ -29,11 +29,11 @@ public class RescueScreen : BasePanel {
 	/// Name of the last step passed to EnableNextItem; UpdateUIChanges reads it to decide which
 	/// item to re-enable after an unlock.
 	/// </summary>
-	private string tempStr;
+	private string lastStep;
 
 	void Start () {
 
-		tempStr = "ForHeadTowel";
+		lastStep = "ForHeadTowel";
 
 		Singleton<SoundManager>.Instance.PlayMenuBackgroundSound();
 
@@ -88,12 +88,12 @@ public class RescueScreen : BasePanel {
 	}
 
 	/// <summary>
-	/// Names must match exactly, including "AnitiSeptic"; an unknown name only updates tempStr and
+	/// Names must match exactly, including "AnitiSeptic"; an unknown name only updates lastStep and
 	/// changes nothing else.
 	/// </summary>
 	public void EnableNextItem(string itemName)
 	{
-		tempStr = itemName;
+		lastStep = itemName;
 
 		if(itemName == "ForHeadTowel") { 
 			screenItemsGesture[0].SetActive(true);
@@ -257,19 +257,19 @@ public class RescueScreen : BasePanel {
 		// Keys "1" and "4" are read directly; a missing key throws.
 		if(!Singleton<GameManager>.Instance.handPushDictionary["1"].isLocked) {
 
-			if(tempStr == "ForHeadTowel") {
+			if(lastStep == "ForHeadTowel") {
 				screenItemsGesture[1].SetActive(false);
 				screenItems[1].gameObject.GetComponent<BoxCollider>().enabled = false;
 				screenItems[1].gameObject.GetComponent<UIDragObject>().enabled = false;
 			}
 
-			if(tempStr == "OxygenMask") {
+			if(lastStep == "OxygenMask") {
 				screenItemsGesture[1].SetActive (false);
 				screenItems[1].gameObject.GetComponent<BoxCollider>().enabled = false;
 				screenItems[1].gameObject.GetComponent<UIDragObject>().enabled = false;
 			}
 
-			if(tempStr == "NextButton2") {
+			if(lastStep == "NextButton2") {
 				screenItemsGesture[1].SetActive (true);
 				screenItems[1].gameObject.GetComponent<BoxCollider>().enabled = true;
 				screenItems[1].gameObject.GetComponent<UIDragObject>().enabled = true;
@@ -277,7 +277,7 @@ public class RescueScreen : BasePanel {
 		}
 
 		if(!Singleton<GameManager>.Instance.injectionDictionary["4"].isLocked) {
-			if(tempStr == "AnitiSeptic") {
+			if(lastStep == "AnitiSeptic") {
 
 				// Switches from antiseptic back to the injection: antiseptic is disabled and
 				// injection enabled again, overriding what EnableNextItem set.
@@ -290,7 +290,7 @@ public class RescueScreen : BasePanel {
 				screenItems[4].gameObject.GetComponent<UIDragObject>().enabled = true;
 			}
 
-			if(tempStr == "Vitals") {
+			if(lastStep == "Vitals") {
 				injectionGesture.GetComponent<UITexture>().enabled = false;
 				injectionGesture.SetActive(false);
 			}
